@@ -61,7 +61,7 @@ public class PlayerMovement : MonoBehaviour
 
         if (transform.position - LastPos != Vector3.zero)
         {
-            if (InputManager.GamePaused || HaltPlayer != 0)
+            if (PauseGame.GamePaused || HaltPlayer != 0)
                 return;
 
             animator.SetFloat("horizontal", movement.x);

@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.Playables;
-using UnityEngine.Rendering;
 
 public class CursorMove : MonoBehaviour
 {
