@@ -29,6 +29,19 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void CursorThatFollowsThePlayerAddsTheirPosition()
+    {
+        Scenes.Load("Talk", () =>
+        {
+            Scenes.Rig();
+            Scenes.Add<CursorMove>(Scenes.Make("Follower"), ("Player", Scenes.Player.transform), ("mousecam", Find<Camera>()), ("FollowPlayer", true));
+        });
+        Teleport(2, 1);
+        Point(3, 1);
+        Assert.Equal(new Vector3(5, 2), Named("Follower").transform.position);
+    }
+
+    [Fact]
     public void ClicksDoNothingWhilePausedOnADisabledIconOrDuringADialogue()
     {
         Scenes.Load("Room1");
