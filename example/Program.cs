@@ -53,13 +53,13 @@ public static class Program
                 Input.mousePosition = new Vector3(Number(1), Number(2));
                 return null;
             case "move" when room:
-                Scenes.Actions.FindActionMap("Player").FindAction("Move").Trigger(Number(1) == 0 && Number(2) == 0 ? null : new Vector2(Number(1), Number(2)));
+                Scenes.Action("Move").Trigger(Number(1) == 0 && Number(2) == 0 ? null : new Vector2(Number(1), Number(2)));
                 return null;
             case "click" when room:
-                Scenes.Actions.FindActionMap("Player").FindAction("Interact").Trigger(1f);
+                Scenes.Action("Interact").Trigger(1f);
                 return null;
             case "pause" when room:
-                Scenes.Actions.FindActionMap("Player").FindAction("Pause").Trigger(1f);
+                Scenes.Action("Pause").Trigger(1f);
                 return null;
             case "move" or "click" or "pause":
                 return "There is no player in this scene.";

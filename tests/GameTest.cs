@@ -38,7 +38,7 @@ public abstract class GameTest
 
     protected static string Icon => Scenes.Pointer.GetComponent<SpriteRenderer>().sprite.name;
 
-    protected static void Act(string action, object value) => Scenes.Actions.FindActionMap("Player").FindAction(action).Trigger(value);
+    protected static void Act(string action, object value) => Scenes.Action(action).Trigger(value);
 
     protected static void Act(string action) => Act(action, 1f);
 
