@@ -447,7 +447,7 @@ public class JobTests : GameTest
         Wait(0.8f);
         Assert.True(Scenes.Out.activeSelf);
         Wait(0.1f);
-        Assert.Equal("Hallway", Scene);
+        Assert.Equal(("Hallway", 0), (Scene, PlayerMovement.HaltPlayer));
     }
 
     [Fact]

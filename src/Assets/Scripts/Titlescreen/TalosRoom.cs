@@ -103,6 +103,7 @@ public class TalosRoom : CursorEvent
         Out.SetActive(true);
 
         yield return new WaitForSeconds(.8f);
+        PlayerMovement.HaltPlayer--;
 
         UnityEngine.SceneManagement.SceneManager.LoadScene(Scene);
     }
