@@ -112,10 +112,10 @@ public class TalosRoom : CursorEvent
     {
         Lock = false;
 
-        StartCoroutine(E());
+        StartCoroutine(LastChoiceC());
     }
 
-    IEnumerator E()
+    IEnumerator LastChoiceC()
     {
         yield return new WaitUntil(() => DialogueManager.IsInDialogue == false);
         Underout.SetActive(true);
