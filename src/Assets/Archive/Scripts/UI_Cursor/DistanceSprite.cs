@@ -12,7 +12,7 @@ public class DistanceSprite : CursorSprite
     [SerializeField]
     private float SwapDistance;
 
-    private int i;
+    private int iconIndex;
     private bool close;
 
 
@@ -51,7 +51,7 @@ public class DistanceSprite : CursorSprite
             }
 
     index++;
-            i = index;
+            iconIndex = index;
     other.GetComponent<SpriteRenderer>().sprite = cursorIcons[index];
         }
 
@@ -67,7 +67,7 @@ public class DistanceSprite : CursorSprite
         {
             entered = false;
 
-            cursorIcons.RemoveAt( i );
+            cursorIcons.RemoveAt( iconIndex );
             index--;
 
             other.GetComponent<SpriteRenderer>().sprite = cursorIcons[index];
@@ -77,7 +77,7 @@ public class DistanceSprite : CursorSprite
 
             entered = false;
 
-            cursorIcons.RemoveAt(i);
+            cursorIcons.RemoveAt(iconIndex);
             index--;
 
             other.GetComponent<SpriteRenderer>().sprite = cursorIcons[index];
@@ -101,16 +101,16 @@ public class DistanceSprite : CursorSprite
             float distance = Vector3.Distance(Player.position, this.transform.position);
             if (distance < SwapDistance && close == false)
             {
-                cursorIcons.RemoveAt(i);
-                cursorIcons.Insert(i, icon);
+                cursorIcons.RemoveAt(iconIndex);
+                cursorIcons.Insert(iconIndex, icon);
 
                 other.GetComponent<SpriteRenderer>().sprite = icon;
                 close = !close;
             }
             else if (distance > SwapDistance && close == true)
             {
-                cursorIcons.RemoveAt(i);
-                cursorIcons.Insert(i, FarIcon);
+                cursorIcons.RemoveAt(iconIndex);
+                cursorIcons.Insert(iconIndex, FarIcon);
 
                 other.GetComponent<SpriteRenderer>().sprite = FarIcon;
                 close = !close;
