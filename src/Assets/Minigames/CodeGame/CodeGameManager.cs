@@ -77,7 +77,7 @@ public class CodeGameManager : MonoBehaviour
 
         PlayerMovement.HaltPlayer--;
 
-        yield return new WaitUntil(() => music == true);
+        yield return new WaitUntil(() => musicDown == true);
         FinishedGame = true;
         StartCodeGame.GameStarted = false;
         finishedgames += 1;
@@ -86,7 +86,7 @@ public class CodeGameManager : MonoBehaviour
     }
 
 
-    private bool music;
+    private bool musicDown;
     private IEnumerator MusicDown()
     {
         for (int i = 0; i < 25; i++)
@@ -94,6 +94,6 @@ public class CodeGameManager : MonoBehaviour
             source.volume -= 0.04f;
             yield return new WaitForSecondsRealtime(0.06f);
         }
-        music = true;
+        musicDown = true;
     }
 }
